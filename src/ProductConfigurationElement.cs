@@ -1,0 +1,73 @@
+using System.Configuration;
+
+namespace Torrimex.Navsuite.Common
+{
+	public class ProductConfigurationSection : ConfigurationSection
+	{
+		public const string SectionName = "productConfig";
+
+		public ProductConfigurationSection() { }
+
+		/// <summary>
+		/// The empty name makes the product elements direct children of the section.
+		/// </summary>
+		[ConfigurationProperty("", IsDefaultCollection = true)]
+		public ProductConfigurationElementCollection Products
+		{
+			get { return (ProductConfigurationElementCollection)this[""]; }
+		}
+	}
+
+	public class ProductConfigurationElement : ConfigurationElement
+	{
+		public const string ElementName = "product";
+		
+		public ProductConfigurationElement() { }
+
+		[ConfigurationProperty("name", IsRequired = true)]
+		public ProductCode ProductName
+		{
+			// The name attribute must match a ProductCode member; it is parsed as that enum.
+			get { return (ProductCode)this["name"]; }
+			set { this["name"] = value; }
+		}
+
+		[ConfigurationProperty("settings")]
+		public KeyValueConfigurationCollection Settings
+		{
+			get { return this["settings"] as KeyValueConfigurationCollection; }
+		}
+	}
+
+	/// <summary>
+	/// Member names are kept because configuration files refer to them by name.
+	/// </summary>
+	[System.Reflection.Obfuscation(Feature="renaming")]
+	public enum ProductCode
+	{
+		Northstar = 0,
+		Simrad
+	};
+
+    [System.Reflection.Obfuscation(Feature = "renaming")]
+	public enum FixQualitySource
+	{
+		/// <summary>
+		/// Values start at zero, so an unset field reads as Channel.
+		/// </summary>
+		Channel = 0,	//fix quality is determined by the navsuite channel
+		PositionAccepted,	//fix quality is determined by IsPosAccepted() values
+		AlwaysValid	//fix quality is always valid for a real GPS channel
+	}
+
+    [System.Reflection.Obfuscation(Feature = "renaming")]
+    public enum PosAccept
+	{
+		/// <summary>
+		/// Zero, the default, accepts every position.
+		/// </summary>
+		Any = 0,
+		ExceptLeaps,
+		Fix
+	}
+}
