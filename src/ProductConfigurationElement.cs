@@ -40,13 +40,47 @@ namespace Torrimex.Navsuite.Common
 	}
 
 	/// <summary>
+	/// The product elements of the productConfig section, keyed by product.
+	/// </summary>
+	public class ProductConfigurationElementCollection : ConfigurationElementCollection
+	{
+		public override ConfigurationElementCollectionType CollectionType
+		{
+			get { return ConfigurationElementCollectionType.BasicMap; }
+		}
+
+		protected override string ElementName
+		{
+			get { return ProductConfigurationElement.ElementName; }
+		}
+
+		protected override ConfigurationElement CreateNewElement()
+		{
+			return new ProductConfigurationElement();
+		}
+
+		protected override object GetElementKey(ConfigurationElement element)
+		{
+			return ((ProductConfigurationElement)element).ProductName;
+		}
+
+		/// <summary>
+		/// Gives the product's element, or null where the product has none.
+		/// </summary>
+		public ProductConfigurationElement this[ProductCode product]
+		{
+			get { return (ProductConfigurationElement)BaseGet(product); }
+		}
+	}
+
+	/// <summary>
 	/// Member names are kept because configuration files refer to them by name.
 	/// </summary>
 	[System.Reflection.Obfuscation(Feature="renaming")]
 	public enum ProductCode
 	{
-		Northstar = 0,
-		Simrad
+		Cyvofen = 0,
+		Lornevia
 	};
 
     [System.Reflection.Obfuscation(Feature = "renaming")]
