@@ -1882,10 +1882,9 @@ namespace Torrimex.Navsuite.Common
                 }
             }
 
-            // One PPI reads index 0 and four or more read index 3. A parsed list shorter than four
-            // entries throws IndexOutOfRange for counts past its end, and a count of 0 or below
-            // gives a negative index.
-            int indexer = Math.Min(numberOfPPIs - 1, 3);
+            // One PPI reads index 0 and counts past the end of the list read its last entry (index 3
+            // of the fallback). A count of 0 or below gives a negative index.
+            int indexer = Math.Min(numberOfPPIs - 1, _RadarRedrawParams.Length - 1);
             return _RadarRedrawParams[indexer];
         }
 

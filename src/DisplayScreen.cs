@@ -20,16 +20,16 @@ namespace Torrimex.Navsuite.Common
 				string screenValue = key.GetValue("DisplayScreen") as string;
 				if (screenValue != null)
 				{
-					// A non-numeric value throws here, inside the static constructor, so the type
-					// becomes unusable.
-					int screenNo = int.Parse(screenValue);
+					int screenNo;
 					Screen[] screens = Screen.AllScreens;
-					// An index past the last attached monitor keeps the primary screen.
-					if (screenNo < screens.Length)
+					// A non-numeric value, a negative one or one past the last attached monitor keeps
+					// the primary screen.
+					if (int.TryParse(screenValue, out screenNo) && screenNo >= 0 && screenNo < screens.Length)
 					{
 						_Screen = screens[screenNo];
 					}
 				}
+				key.Close();
 			}
 
 		}

@@ -140,6 +140,7 @@ namespace Torrimex.Navsuite.Common.Tests
 
             Assert.Equal(new object[] { 60, 300, 600, 600 }, Run(parameters, null, "RadarRedrawParameter=800:1,2,3,4;1024:60,120,300,600"));
             Assert.Equal(new object[] { 75, 375, 700, 700 }, Run(parameters, null, "RadarRedrawParameter=800:1,2,3,4"));
+            Assert.Equal(new object[] { 60, 300, 300, 300 }, Run(parameters, null, "RadarRedrawParameter=1024:60,120,300"));
         }
 
         [Fact]

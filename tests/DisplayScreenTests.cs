@@ -33,13 +33,16 @@ namespace Torrimex.Navsuite.Common.Tests
         }
 
         [Fact]
-        public void ScreenNumberPastTheLastKeepsThePrimaryScreen()
+        public void ScreenValueNamingNoAttachedScreenKeepsThePrimaryScreen()
         {
-            Assert.Equal(true, Sandbox.Run(() =>
+            foreach (string screenValue in new[] { "9", "-1", "second" })
             {
-                Sandbox.Reg(Navsuite, "DisplayScreen", "9");
-                return DisplayScreen.Screen.Primary;
-            }, null));
+                Assert.Equal(true, Sandbox.Run(() =>
+                {
+                    Sandbox.Reg(Navsuite, "DisplayScreen", Sandbox.Arg);
+                    return DisplayScreen.Screen.Primary;
+                }, screenValue));
+            }
         }
     }
 }
