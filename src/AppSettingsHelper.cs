@@ -288,8 +288,8 @@ namespace Torrimex.Navsuite.Common
             string product = string.Empty;
             string runNmeaIfMaster = null;
             string runNcsIfMaster = null;
-            string topMostOff = null;
-            string topMostOn = null;
+            string topMenuOff = null;
+            string topMenuOn = null;
             string debugRadar = null;
 
             string ignoreOP30 = null;
@@ -324,8 +324,8 @@ namespace Torrimex.Navsuite.Common
                         product = navsuiteKey.GetValue("Product", "Cyvofen") as string;
                         runNmeaIfMaster = navsuiteKey.GetValue("RunNmeaIfMaster") as string;
                         runNcsIfMaster = navsuiteKey.GetValue("RunNcsIfMaster") as string;
-                        topMostOff = navsuiteKey.GetValue("TopMenuOffOverride") as string;
-                        topMostOn = navsuiteKey.GetValue("TopMenuOnOverride") as string;
+                        topMenuOff = navsuiteKey.GetValue("TopMenuOffOverride") as string;
+                        topMenuOn = navsuiteKey.GetValue("TopMenuOnOverride") as string;
 
                         using (RegistryKey eventMediatorKey = navsuiteKey.OpenSubKey("EventMediator"))
                         {
@@ -562,8 +562,8 @@ namespace Torrimex.Navsuite.Common
             // on when the NavSuite key or the value is absent.
             _AlarmManager = alarmManager == "1" || alarmManager == null;
             _ShowSplashImage = showSplashImage == "1";
-            _TopMenuOffOverride = topMostOff == "1";
-            _TopMenuOnOverride = topMostOn == "1";
+            _TopMenuOffOverride = topMenuOff == "1";
+            _TopMenuOnOverride = topMenuOn == "1";
             _AllowTopMostForms = topMostForms == "1";
             _ChannelPerformanceStatisticsEnabled = performanceStatistics == "1";
             _ShowTermsAndConditions = warningDialogs == "1";
