@@ -1841,12 +1841,12 @@ namespace Torrimex.Navsuite.Common
                 // Only the primary screen width is matched, as plain text anywhere in the setting.
                 // For "production=75,150,350; PPM=75,50,100;" a width of 1024 is not found, so the
                 // defaults are used.
-                string currentResolutionZeroBased = Screen.PrimaryScreen.Bounds.Width.ToString();
+                string currentScreenWidth = Screen.PrimaryScreen.Bounds.Width.ToString();
 
                 // IndexOf is a plain substring search, so a width can also match inside a key name
                 // or another number. A width of 800 would match within "1800" if that appeared
                 // first.
-                int widthIndex = redraws.IndexOf(currentResolutionZeroBased);
+                int widthIndex = redraws.IndexOf(currentScreenWidth);
                 if (widthIndex == -1)
                 {
                     // The fallback has four entries, so the index cap of 3 always fits it.
@@ -1866,18 +1866,18 @@ namespace Torrimex.Navsuite.Common
 
                     // Each comma-separated piece must parse as an int, so a trailing comma or
                     // empty piece throws. "1024:75,50,100" yields {75, 50, 100}.
-                    string[] splitOnCommaWithKey = redraws.Substring(colonIndex, semiColonIndex - colonIndex).Split(',');
+                    string[] splitOnComma = redraws.Substring(colonIndex, semiColonIndex - colonIndex).Split(',');
 
                     // This is always true here, since the outer check already found the array
                     // null; it only allocates the array to the parsed length.
-                    if (_RadarRedrawParams == null || _RadarRedrawParams.Length != splitOnCommaWithKey.Length)
+                    if (_RadarRedrawParams == null || _RadarRedrawParams.Length != splitOnComma.Length)
                     {
-                        _RadarRedrawParams = new int[splitOnCommaWithKey.Length];
+                        _RadarRedrawParams = new int[splitOnComma.Length];
                     }
 
-                    for (int i = 0; i < splitOnCommaWithKey.Length; i++)
+                    for (int i = 0; i < splitOnComma.Length; i++)
                     {
-                        _RadarRedrawParams[i] = int.Parse(splitOnCommaWithKey[i]);
+                        _RadarRedrawParams[i] = int.Parse(splitOnComma[i]);
                     }
                 }
             }
