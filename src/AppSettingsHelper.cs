@@ -674,7 +674,7 @@ namespace Torrimex.Navsuite.Common
                 {
                     if (_productConfig == null)
                     {
-                        ProductConfigurationSection section = (ProductConfigurationSection) ConfigurationManager.GetSection("productConfig");
+                        ProductConfigurationSection section = (ProductConfigurationSection) ConfigurationManager.GetSection(ProductConfigurationSection.SectionName);
                         if (section == null)
                         {
                             throw new ConfigurationErrorsException("Missing productConfig section");
