@@ -1666,8 +1666,7 @@ namespace Torrimex.Navsuite.Common
         {
             get 
             {
-                string s = appSettings["RadarAzimuthCalib"];
-                return Convert.ToInt32(s); 
+                return Convert.ToInt32(appSettings["RadarAzimuthCalib"]); 
             }
         }
         
