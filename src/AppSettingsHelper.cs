@@ -533,10 +533,8 @@ namespace Torrimex.Navsuite.Common
             string routeSelectSensitivity = appSettings["RouteSelectSensitivity"];
             _RouteSelectSensitivity = int.Parse(routeSelectSensitivity);
 
-           // The indentation here differs from the surrounding lines, but it is parsed like the
-           // others.
-           string secondsBetweenUDPRequestGet = appSettings["SecondsBetweenUDPRequestGet"];
-           _secondsBetweenUDPRequestGet = int.Parse(secondsBetweenUDPRequestGet);
+            string secondsBetweenUDPRequestGet = appSettings["SecondsBetweenUDPRequestGet"];
+            _secondsBetweenUDPRequestGet = int.Parse(secondsBetweenUDPRequestGet);
 
             // Period to wait before retrying chart initialization
             string retry_chart_init = appSettings["RetryChartInitializationPeriod"];
