@@ -1846,7 +1846,7 @@ namespace Torrimex.Navsuite.Common
                 int widthIndex = redraws.IndexOf(currentScreenWidth);
                 if (widthIndex == -1)
                 {
-                    // The fallback has four entries, so the index cap of 3 always fits it.
+                    // The fallback has four entries, so four or more PPIs read its last one.
                     _RadarRedrawParams = new int[] { 75, 150, 375, 700 }; // this will default to the previous behaviour
                 }
                 else
